@@ -16,7 +16,6 @@ namespace Stubs
         public override void Initialize(string name, NameValueCollection config)
         {
             _roles = new HashSet<string>(config["roles"].Split(','), StringComparer.OrdinalIgnoreCase);
-            config.Remove("roles");
             base.Initialize(name, config);
         }
 
