@@ -22,6 +22,7 @@ namespace Tests
             Assert.Equal(AccessLevel.Read, _descriptor.GetAccessLevel(User("alice")));
             Assert.Equal(AccessLevel.NoAccess, _descriptor.GetAccessLevel(User("WebEditors")));
             Assert.Equal(AccessLevel.NoAccess, _descriptor.GetAccessLevel(User("bob", "alice")));
+            Assert.Equal(AccessLevel.Read, new SecurityDescriptor("alice:Read;").GetAccessLevel(User("alice")));
         }
 
         [Fact]

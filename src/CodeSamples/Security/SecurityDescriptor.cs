@@ -38,7 +38,7 @@ namespace CodeSamples
         /// </summary>
         private void Parse(string configurationString)
         {
-            string[] entrySettings = configurationString.Split(';');
+            string[] entrySettings = configurationString.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string entrySetting in entrySettings)
             {
                 string[] parts = entrySetting.Split(':');
