@@ -1,7 +1,6 @@
 using EPiServer;
 using EPiServer.Core;
 using EPiServer.Security;
-using IPrincipal = System.Security.Principal.IPrincipal;
 
 namespace CodeSamples
 {
